@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MidBossUpdown : MonoBehaviour {
+    public float  timeSpeed = 5.0f;
+    public  float speed= 0.05f;
+	
+	// Update is called once per frame
+	void Update () {
+        Vector3 a = transform.position;
+        // Adds up to speed units each frame, and the sine swings the offset up and down.
+        a.y = transform.position.y + Mathf.Sin(Time.time * timeSpeed) * speed;
+        transform.position = a;
+	}
+}

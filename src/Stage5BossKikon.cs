@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections;
+public class Stage5BossKikon : MonoBehaviour {
+	public Transform[] position;
+	
+	public AudioClip boss5Kikon;
+	
+	Bullet tt;
+	public float bulletSpeed = 20f;
+	public int bulletType = 1;
+	private int demege;
+	public int demegePlayer = 50;
+	
+	private Transform player;
+	public float dealyTIme = 0.5f;
+	private int count;
+	private bool _isFireStop;
+	// Use this for initialization
+	void Start () {
+		// The result also includes this object's own Transform, so it is one of the firing points.
+		position = GetComponentsInChildren<Transform>();
+		player = GameObject.FindWithTag("Player").transform;
+		demege = demegePlayer;
+	}
+	
+	void Fire(){
+		_isFireStop = true;
+		StartCoroutine(FireChildren());	
+	}
+	
+	void StopFire(){
+		_isFireStop = false;
+		// The string form can only stop a coroutine started by name; FireChildren is started by
+		// reference here, so the loop ends through _isFireStop instead.
+		StopCoroutine("FireChildren");
+	}
+	
+	/// <summary>
+	/// Fires from each point in turn, one shot every dealyTIme seconds while the game is in play.
+	/// </summary>
+	IEnumerator FireChildren(){
+		while(_isFireStop)
+		{
+			if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play){
+				yield return new WaitForSeconds(dealyTIme);
+				GameObject t = Stage5KikonManager.s5km.Kikon;
+				t.transform.position = position[count].position;
+				tt = t.GetComponent<Bullet>();
+				tt.Bullet_Damage = demege;
+				tt.BulletSetting = bulletType;
+				tt.SpeedSetting = bulletSpeed;
+				tt.TargetMove = player.position;
+				t.transform.LookAt(player.position);
+				SoundManager.sm.audio.PlayOneShot(boss5Kikon);
+				count++;
+				// Wraps the index so shots cycle through the firing points.
+				if(count == position.Length)
+					count = 0;
+			}
+			yield return null;
+		}
+	}
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+using System.Collections;
+
+public class Stage5Bullet : MonoBehaviour
+{
+	public Transform[] position;
+	
+	Bullet tt;
+	public float bulletSpeed = 20f;
+	public int bulletType = 1;
+	private int demege;
+	public int demegePlayer = 50;
+	
+	public string bulletName;
+	
+	private Transform player;
+	public float dealyTIme = 0.5f;
+	private int count;
+	private bool _isFireStop;
+	// Use this for initialization
+	void Start ()
+	{
+		// The result also includes this object's own Transform, so it is one of the firing points.
+		position = GetComponentsInChildren<Transform>();
+		player = GameObject.FindWithTag("Player").transform;
+		demege = demegePlayer;
+	}
+	
+	void Fire(){
+		_isFireStop = true;
+		StartCoroutine(FireChildren());	
+	}
+	
+	void StopFire(){
+		_isFireStop = false;
+		// The string form can only stop a coroutine started by name; FireChildren is started by
+		// reference here, so the loop ends through _isFireStop instead.
+		StopCoroutine("FireChildren");
+	}
+	
+	/// <summary>
+	/// Same cycle as the boss kikon weapon, but takes bullets by name from BulletManager and plays
+	/// no sound.
+	/// </summary>
+	IEnumerator FireChildren(){
+		while(_isFireStop)
+		{
+			if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play){
+				yield return new WaitForSeconds(dealyTIme);
+				GameObject t = BulletManager.bm.bulletT(bulletName);
+				t.transform.position = position[count].position;
+				tt = t.GetComponent<Bullet>();
+				tt.Bullet_Damage = demege;
+				tt.BulletSetting = bulletType;
+				tt.SpeedSetting = bulletSpeed;
+				tt.TargetMove = player.position;
+				count++;
+				if(count == position.Length)
+					count = 0;
+			}
+			yield return null;
+		}
+	}
+}

@@ -91,11 +91,11 @@ public class Stage1Enemy : EnemyManager
         if(enemystate==enemyState.targetsetting)
         {
             DirSetting();
-            this.transform.Translate(dir * Time.deltaTime * enemyMoveSpeed);
+            this.transform.Translate(dir * Time.deltaTime * enemyMoveSpeed, Space.World);
         }
         else
         {
-            this.transform.Translate(dir * Time.deltaTime * enemyMoveSpeed);
+            this.transform.Translate(dir * Time.deltaTime * enemyMoveSpeed, Space.World);
         }
         // The first shot comes after startShootTime, and later shots every shootSecondsTiem.
         startShootTime -= Time.deltaTime;

@@ -9,6 +9,8 @@ public static class Scenes
 {
 	public const int EnemyLayer = 8, EnemyBulletLayer = 9, FireLayer = 10, PlayerLayer = 11, ItemLayer = 12;
 	static GameObject explosion, coin, bomb, energy, life;
+	/// <summary>The item prefabs of the last stage built, in ItemEat.ItemKind order.</summary>
+	public static GameObject[] items;
 
 	static GameObject Make(string name, string tag = null, GameObject parent = null, int layer = 0)
 	{
@@ -105,6 +107,7 @@ public static class Scenes
 		bomb = Item(ItemEat.ItemKind.bomb);
 		energy = Item(ItemEat.ItemKind.energy);
 		life = Item(ItemEat.ItemKind.life);
+		items = new[] { bomb, coin, energy, life };
 
 		Add<GameSceneManager>(Make("GameSceneManager"))._gamestate = GameSceneManager.GameState.play;
 		Add<GameStageManager>(Make("GameStageManager")).sn = (GameStageManager.StageNumber)(n - 1);

@@ -17,7 +17,7 @@ namespace UnityEngine
 		static readonly List<Tuple<MonoBehaviour, string, double>> invokes = new List<Tuple<MonoBehaviour, string, double>>();
 		static readonly List<Object> doomed = new List<Object>();
 		static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
-		static HashSet<long> overlaps = new HashSet<long>();
+		static Dictionary<long, GameObject[]> overlaps = new Dictionary<long, GameObject[]>();
 		static bool loading = true;
 		internal static double now;
 		internal static int frame;
@@ -135,6 +135,9 @@ namespace UnityEngine
 			if (go.activeSelf == value) return;
 			go.activeSelf = value;
 			if (!go.inScene || go.destroyed || loading) return;
+			if (!value)
+				foreach (KeyValuePair<long, GameObject[]> pair in new List<KeyValuePair<long, GameObject[]>>(overlaps))
+					if (pair.Value[0] == go || pair.Value[1] == go) overlaps.Remove(pair.Key);
 			foreach (Component c in go.components.ToArray())
 			{
 				if (!(c is MonoBehaviour b)) continue;
@@ -362,14 +365,14 @@ namespace UnityEngine
 		// ---- triggers -----------------------------------------------------------------------
 
 		/// <summary>OnTriggerEnter goes to both objects once, when two active colliders start to
-		/// overlap and at least one is a trigger.</summary>
+		/// overlap and at least one is a trigger. Switching an object off ends its overlaps.</summary>
 		static void Triggers()
 		{
 			List<Collider> all = new List<Collider>();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.components)
 					if (c is Collider col && col.enabled) all.Add(col);
-			HashSet<long> next = new HashSet<long>();
+			Dictionary<long, GameObject[]> next = new Dictionary<long, GameObject[]>();
 			List<Tuple<Collider, Collider>> enter = new List<Tuple<Collider, Collider>>();
 			Vector3[] pos = new Vector3[all.Count];
 			for (int i = 0; i < all.Count; i++) pos[i] = all[i].transform.position;
@@ -380,8 +383,8 @@ namespace UnityEngine
 					if (a.go == b.go || !(a.isTrigger || b.isTrigger) || Physics.Ignored(a.go.layer, b.go.layer)) continue;
 					if (Vector3.Distance(pos[i], pos[j]) > a.Radius + b.Radius) continue;
 					long key = Math.Min(a.go.id, b.go.id) * 1000000L + Math.Max(a.go.id, b.go.id);
-					next.Add(key);
-					if (!overlaps.Contains(key)) enter.Add(Tuple.Create(a, b));
+					next[key] = new[] { a.go, b.go };
+					if (!overlaps.ContainsKey(key)) enter.Add(Tuple.Create(a, b));
 				}
 			overlaps = next;
 			foreach (Tuple<Collider, Collider> pair in enter)

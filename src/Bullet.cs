@@ -112,6 +112,12 @@ public class Bullet : EnemyManager {
 	}
 	
 	
+	// Each reuse from the pool restarts the lifetime; switching off stops it.
+	void OnEnable()
+	{
+		StartCoroutine(LifeActive());
+	}
+	
 	IEnumerator LifeActive()
 	{
 		yield return new WaitForSeconds(_lifeTime);

@@ -95,7 +95,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Live()
 		{
-			foreach (GameObject go in scene.ToArray()) if (go.activeSelf && !go.destroyed) yield return go;
+			for (int i = 0; i < scene.Count; i++) if (scene[i].activeSelf && !scene[i].destroyed) yield return scene[i];
 		}
 
 		internal static void Register(GameObject go) { scene.Add(go); }
@@ -374,10 +374,12 @@ namespace UnityEngine
 					if (c is Collider col && col.enabled) all.Add(col);
 			Dictionary<long, GameObject[]> next = new Dictionary<long, GameObject[]>();
 			List<Tuple<Collider, Collider>> enter = new List<Tuple<Collider, Collider>>();
+			// Sweep along x: only colliders whose x ranges meet are compared.
+			all.Sort((p, q) => (p.transform.position.x - p.Radius).CompareTo(q.transform.position.x - q.Radius));
 			Vector3[] pos = new Vector3[all.Count];
 			for (int i = 0; i < all.Count; i++) pos[i] = all[i].transform.position;
 			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
+				for (int j = i + 1; j < all.Count && pos[j].x - all[j].Radius <= pos[i].x + all[i].Radius; j++)
 				{
 					Collider a = all[i], b = all[j];
 					if (a.go == b.go || !(a.isTrigger || b.isTrigger) || Physics.Ignored(a.go.layer, b.go.layer)) continue;

@@ -66,8 +66,8 @@ public static class Program
 		}
 	}
 
-	/// <summary>What a player would see: the game state, the level, and each active label,
-	/// slider and icon.</summary>
+	/// <summary>What a player would see: the game state, the level, the dragon, the bosses, and
+	/// each active label, slider and icon.</summary>
 	static void Show()
 	{
 		string head = "t=" + Time.time.ToString("0.0", CultureInfo.InvariantCulture);
@@ -76,6 +76,8 @@ public static class Program
 		if (FaceChange.fc != null) head += " dragon=" + FaceChange.fc.transform.position + " facing=" + (-FaceChange.fc.transform.right)
 			+ " enemies=" + GameObject.FindGameObjectsWithTag("enemy").Length;
 		Console.WriteLine(head);
+		foreach (GameObject boss in GameObject.FindGameObjectsWithTag("boss"))
+			Console.WriteLine("  boss " + boss.name + " at " + boss.transform.position);
 		foreach (UILabel l in (UILabel[])UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
 			if (l.text != "") Console.WriteLine("  label " + l.name + ": " + l.text);
 		foreach (UISlider s in (UISlider[])UnityEngine.Object.FindObjectsOfType(typeof(UISlider)))
@@ -83,5 +85,6 @@ public static class Program
 		foreach (UISprite s in (UISprite[])UnityEngine.Object.FindObjectsOfType(typeof(UISprite)))
 			Console.WriteLine("  icon " + s.name + ": " + s.spriteName);
 		if (EtceteraAndroid.shownAlert != null) Console.WriteLine("  alert: " + string.Join(" | ", EtceteraAndroid.shownAlert));
+		Console.WriteLine();
 	}
 }

@@ -140,7 +140,7 @@ public static class Scenes
 		face.DragonDefence = 2;
 		Add<CharicItemEat>(head);
 		Anim(head, "Spark");
-		GameObject cameraPos = Make("CameraPos", null, head);
+		GameObject cameraPos = Make("CameraPos", null, dragon);
 		die.body = body;
 		die.exlpo = explosion;
 		die.CameraPos = cameraPos.transform;

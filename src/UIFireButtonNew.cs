@@ -10,7 +10,7 @@ public class UIFireButtonNew : MonoBehaviour {
 	public bool clickbutton;
 	
 	public float fireTime = 0.2f;
-	public int ballSpeed = 100;
+	public int ballSpeed = 200;
 	
 	float nextFire;
 	

@@ -13,9 +13,9 @@ public static class Program
 			Console.Error.WriteLine("usage: stage N | menu  (commands on standard input; see README)");
 			return 2;
 		}
+		PlayerPrefs.Load(Environment.GetEnvironmentVariable("DRAGON_PREFS") ?? "dragon.prefs");
 		if (args[0] == "menu") Scenes.Menu();
 		else Scenes.Stage(int.Parse(args[1]));
-		PlayerPrefs.Load(Environment.GetEnvironmentVariable("DRAGON_PREFS") ?? "dragon.prefs");
 
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)

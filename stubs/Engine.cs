@@ -27,16 +27,15 @@ namespace UnityEngine
 		/// <summary>Errors and exceptions logged since the last Reset.</summary>
 		public static int errors;
 
-		/// <summary>Starts an empty scene. Objects made before the first Step wake together, as
-		/// when Unity loads a scene.</summary>
+		/// <summary>Unloads the scene and starts an empty one; PlayerPrefs stay, as on a phone.
+		/// Objects made before the first Step wake together, as when Unity loads a scene.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in scene) go.destroyed = true;
+			foreach (GameObject go in scene.ToArray()) if (!go.destroyed && go.transform.parentTransform == null) DestroyNow(go);
 			scene.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); overlaps.Clear();
 			loading = true; quit = false; errors = 0; now = 0; frame = 0;
 			Time.time = 0; Time.deltaTime = 0;
 			Input.Reset();
-			PlayerPrefs.DeleteAll();
 			Physics.Reset();
 		}
 
@@ -345,7 +344,7 @@ namespace UnityEngine
 			{
 				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
 				if (go.transform.parentTransform != null) go.transform.parentTransform.children.Remove(go.transform);
-				foreach (Component c in go.components.ToArray()) DestroyNow(c);
+				foreach (Component c in go.components.ToArray()) if (!(c is Transform)) DestroyNow(c);
 				go.destroyed = true;
 				scene.Remove(go);
 			}

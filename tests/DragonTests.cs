@@ -68,6 +68,7 @@ public class DragonTests
 	[Fact]
 	public void EmptyEnergyWithNoLifeLeftEndsTheGame()
 	{
+		PlayerPrefs.DeleteAll();
 		Scenes.Stage(1);
 		PlayerPrefs.SetInt("life", 0);
 		Engine.Step(Play.Frame);

@@ -49,6 +49,7 @@ public class JobTests
 	[Fact]
 	public void AWaveBringsPooledEnemiesThatHeadForThePlayer()
 	{
+		PlayerPrefs.DeleteAll();
 		Scenes.Stage(1);
 		GameObject.Find("EnemyManager").GetComponent<RespwnManager>().respwnTime = 1;
 		Engine.Run(1.1f);
@@ -69,6 +70,7 @@ public class JobTests
 	[Fact]
 	public void TheCountersKeepTheirValuesInPlayerPrefs()
 	{
+		PlayerPrefs.DeleteAll();
 		Scenes.Stage(1);
 		PlayerPrefs.SetInt("coin", 5);
 		Engine.Step(Play.Frame);

@@ -8,6 +8,7 @@ static class Play
 	/// <summary>Builds stage n with the waves off, so only the enemies a test places are there.</summary>
 	public static void Stage(int n)
 	{
+		PlayerPrefs.DeleteAll();
 		Scenes.Stage(n);
 		GameObject.Find("EnemyManager").GetComponent<RespwnManager>().enabled = false;
 		Engine.Step(Frame);

@@ -466,6 +466,7 @@ public static class Scenes
 	static GameObject MidBoss5()
 	{
 		GameObject go = BossBody("MidBoss5", out tk2dAnimatedSprite[] smoke);
+		go.transform.position = new Vector3(200, 80, 0);
 		Add<MidBossUpdown>(go);
 		SmoothFllowBoss follow = Add<SmoothFllowBoss>(go);
 		follow.Distance = 60;

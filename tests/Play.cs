@@ -5,14 +5,52 @@ static class Play
 {
 	public const float Frame = 1f / 30f;
 
-	/// <summary>Builds stage n with the waves off, so only the enemies a test places are there.</summary>
-	public static void Stage(int n)
+	/// <summary>Builds stage n with the waves off, so only the enemies a test places are there;
+	/// the dragon starts with the energy given.</summary>
+	public static void Stage(int n, float enege = 100)
 	{
 		PlayerPrefs.DeleteAll();
 		Scenes.Stage(n);
 		GameObject.Find("EnemyManager").GetComponent<RespwnManager>().enabled = false;
+		GameObject.FindWithTag("Player").GetComponent<FaceChange>().Enege = enege;
 		Engine.Step(Frame);
 	}
+
+	/// <summary>Raises the level and runs until the named boss is there and has started.</summary>
+	public static GameObject Arrive(int level, string name)
+	{
+		GameLevelManager.gamelevel._CurrentLevel = level;
+		for (int i = 0; i < 300 && GameObject.Find(name) == null; i++) Engine.Step(Frame);
+		Engine.Step(Frame);
+		return GameObject.Find(name);
+	}
+
+	/// <summary>Puts fire balls on the target, one a frame.</summary>
+	public static void Burn(GameObject target, int balls)
+	{
+		for (int i = 0; i < balls; i++)
+		{
+			FireBallManager._fireballmanager.FireBall.transform.position = target.transform.position;
+			Engine.Step(Frame);
+		}
+	}
+
+	/// <summary>Whether an enemy shot in the air flies straight at the dragon's head.</summary>
+	public static bool Aimed()
+	{
+		GameObject[] shots = GameObject.FindGameObjectsWithTag("bullet");
+		Vector3[] from = System.Array.ConvertAll(shots, s => s.transform.position);
+		Engine.Step(Frame);
+		for (int i = 0; i < shots.Length; i++)
+		{
+			Vector3 moved = (shots[i].transform.position - from[i]).normalized, toHead = (Head.position - from[i]).normalized;
+			if (shots[i].active && moved.x * toHead.x + moved.y * toHead.y + moved.z * toHead.z > 0.95f) return true;
+		}
+		return false;
+	}
+
+	public static int Score { get { return int.Parse(Label("Score")); } }
+	public static int Items { get { return UnityEngine.Object.FindObjectsOfType(typeof(ItemEat)).Length; } }
 
 	public static void Stick(float x, float y)
 	{

@@ -24,8 +24,6 @@ namespace UnityEngine
 
 		/// <summary>Set by Application.Quit; the host ends its loop.</summary>
 		public static bool quit;
-		/// <summary>Errors and exceptions logged since the last Reset.</summary>
-		public static int errors;
 
 		/// <summary>Unloads the scene and starts an empty one; PlayerPrefs stay, as on a phone.
 		/// Objects made before the first Step wake together, as when Unity loads a scene.</summary>
@@ -33,7 +31,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in scene.ToArray()) if (!go.destroyed && go.transform.parentTransform == null) DestroyNow(go);
 			scene.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); overlaps.Clear();
-			loading = true; quit = false; errors = 0; now = 0; frame = 0;
+			loading = true; quit = false; now = 0; frame = 0;
 			Time.time = 0; Time.deltaTime = 0;
 			Input.Reset();
 			Physics.Reset();
@@ -64,8 +62,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			Input.BeginFrame();
 
-			MonoBehaviour[] all = behaviours.ToArray();
-			foreach (MonoBehaviour b in all) if (Runs(b) && !b.started) { b.started = true; Call(b, "Start", null); }
+			foreach (MonoBehaviour b in behaviours.ToArray()) if (Runs(b) && !b.started) { b.started = true; Call(b, "Start", null); }
 			Triggers();
 			foreach (MonoBehaviour b in behaviours.ToArray()) Tick(b, "Update");
 			foreach (Tuple<MonoBehaviour, string, double> inv in invokes.ToArray())
@@ -368,21 +365,23 @@ namespace UnityEngine
 		static void Triggers()
 		{
 			List<Collider> all = new List<Collider>();
+			List<Vector3> at = new List<Vector3>();
 			foreach (GameObject go in Live())
 				foreach (Component c in go.components)
-					if (c is Collider col && col.enabled) all.Add(col);
+					if (c is Collider col && col.enabled) { all.Add(col); at.Add(go.transform.position); }
+			// Sweep along x: only colliders whose x ranges meet are compared.
+			int[] order = new int[all.Count];
+			float[] left = new float[all.Count];
+			for (int i = 0; i < order.Length; i++) { order[i] = i; left[i] = at[i].x - all[i].Radius; }
+			Array.Sort(left, order);
 			Dictionary<long, GameObject[]> next = new Dictionary<long, GameObject[]>();
 			List<Tuple<Collider, Collider>> enter = new List<Tuple<Collider, Collider>>();
-			// Sweep along x: only colliders whose x ranges meet are compared.
-			all.Sort((p, q) => (p.transform.position.x - p.Radius).CompareTo(q.transform.position.x - q.Radius));
-			Vector3[] pos = new Vector3[all.Count];
-			for (int i = 0; i < all.Count; i++) pos[i] = all[i].transform.position;
-			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count && pos[j].x - all[j].Radius <= pos[i].x + all[i].Radius; j++)
+			for (int i = 0; i < order.Length; i++)
+				for (int j = i + 1; j < order.Length && left[j] <= at[order[i]].x + all[order[i]].Radius; j++)
 				{
-					Collider a = all[i], b = all[j];
+					Collider a = all[order[i]], b = all[order[j]];
 					if (a.go == b.go || !(a.isTrigger || b.isTrigger) || Physics.Ignored(a.go.layer, b.go.layer)) continue;
-					if (Vector3.Distance(pos[i], pos[j]) > a.Radius + b.Radius) continue;
+					if (Vector3.Distance(at[order[i]], at[order[j]]) > a.Radius + b.Radius) continue;
 					long key = Math.Min(a.go.id, b.go.id) * 1000000L + Math.Max(a.go.id, b.go.id);
 					next[key] = new[] { a.go, b.go };
 					if (!overlaps.ContainsKey(key)) enter.Add(Tuple.Create(a, b));

@@ -33,7 +33,7 @@ public class tk2dAnimatedSprite : tk2dSprite
 	/// <summary>How long every placeholder clip plays, in seconds.</summary>
 	public static float clipLength = 0.5f;
 	public int clipId;
-	[NonSerialized] public bool isPlaying;
+	[NonSerialized] bool isPlaying;
 	[NonSerialized] float left;
 
 	public void Play() { Play(clipId); }

@@ -68,10 +68,7 @@ public class DragonTests
 	[Fact]
 	public void EmptyEnergyWithNoLifeLeftEndsTheGame()
 	{
-		PlayerPrefs.DeleteAll();
-		Scenes.Stage(1);
-		PlayerPrefs.SetInt("life", 0);
-		Engine.Step(Play.Frame);
+		Play.Stage(1, savedKey: "life", savedValue: 0);
 		FaceChange.fc.Enege = 6;
 		Shot();
 		Assert.Equal(GameSceneManager.GameState.gameover, GameSceneManager.gsm._gamestate);

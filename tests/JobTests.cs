@@ -70,10 +70,7 @@ public class JobTests
 	[Fact]
 	public void TheCountersKeepTheirValuesInPlayerPrefs()
 	{
-		PlayerPrefs.DeleteAll();
-		Scenes.Stage(1);
-		PlayerPrefs.SetInt("coin", 5);
-		Engine.Step(Play.Frame);
+		Play.Stage(1, savedKey: "coin", savedValue: 5);
 		Assert.Equal(5, CoinManager.cm.CurrentCoin());
 		Assert.Equal(2, BombManager.bm.CurrentBomb());
 		Assert.Equal(2, LifeManager.lm.CurrentLife());

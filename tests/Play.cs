@@ -6,10 +6,11 @@ static class Play
 	public const float Frame = 1f / 30f;
 
 	/// <summary>Builds stage n with the waves off, so only the enemies a test places are there;
-	/// the dragon starts with the energy given.</summary>
-	public static void Stage(int n, float enege = 100)
+	/// the dragon starts with the energy given, and the phone with one value saved.</summary>
+	public static void Stage(int n, float enege = 100, string savedKey = null, int savedValue = 0)
 	{
 		PlayerPrefs.DeleteAll();
+		if (savedKey != null) PlayerPrefs.SetInt(savedKey, savedValue);
 		Scenes.Stage(n);
 		GameObject.Find("EnemyManager").GetComponent<RespwnManager>().enabled = false;
 		GameObject.FindWithTag("Player").GetComponent<FaceChange>().Enege = enege;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The fire button. NGUI tells it OnPress; while it is held the dragon breathes a fire ball along
-/// its heading every fireTime seconds, and FaceChange keeps the heading.
+/// The fire button. NGUI tells it OnPress; while it is held in play the dragon breathes a fire ball
+/// along its heading every fireTime seconds, and FaceChange keeps the heading.
 /// </summary>
 public class UIFireButtonNew : MonoBehaviour {
 

@@ -16,6 +16,8 @@ public static class Program
 		PlayerPrefs.Load(Environment.GetEnvironmentVariable("DRAGON_PREFS") ?? "dragon.prefs");
 		if (args[0] == "menu") Scenes.Menu();
 		else Scenes.Stage(int.Parse(args[1]));
+		// The scene's first frame wakes it before any input arrives.
+		Engine.Step(1f / 30f);
 
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)

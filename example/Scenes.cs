@@ -29,11 +29,13 @@ public static class Scenes
 		return go;
 	}
 
+	static T Add<T>(GameObject go) where T : Component { return (T)Add(go, typeof(T)); }
+
 	/// <summary>Adds the script and gives each of its empty sound fields a placeholder clip.</summary>
-	static T Add<T>(GameObject go) where T : Component
+	static Component Add(GameObject go, Type type)
 	{
-		T c = go.AddComponent<T>();
-		foreach (FieldInfo f in typeof(T).GetFields())
+		Component c = go.AddComponent(type);
+		foreach (FieldInfo f in type.GetFields())
 			if (f.FieldType == typeof(AudioClip) && f.GetValue(c) == null) f.SetValue(c, new AudioClip(f.Name));
 		return c;
 	}
@@ -72,7 +74,7 @@ public static class Scenes
 		{
 			GameObject go = Make(t.Name);
 			go.AddComponent<AudioSource>();
-			typeof(Scenes).GetMethod("Add", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(t).Invoke(null, new object[] { go });
+			Add(go, t);
 		}
 	}
 

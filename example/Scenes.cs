@@ -213,7 +213,7 @@ public static class Scenes
 	static GameObject Enemy(string name, out Transform smoke)
 	{
 		GameObject go = Prefab(name, "enemy", EnemyLayer);
-		Names(go.AddComponent<tk2dSprite>());
+		go.AddComponent<tk2dSprite>();
 		Trigger(go, 5);
 		smoke = Anim(go, "Smoke").transform;
 		return go;

@@ -23,7 +23,7 @@ public class BulletShoot : EnemyManager {
 		while(true)
 		{
 			yield return new WaitForSeconds(0.5f);
-			Shoot();
+			StartCoroutine(Shoot());
 		}
 	}
 	/// <summary>

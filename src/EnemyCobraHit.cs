@@ -77,10 +77,6 @@ public class EnemyCobraHit : MonoBehaviour {
                 
                 col.SendMessage("HitSend", (int)level * 10, SendMessageOptions.DontRequireReceiver);
                 BasicExplo();
-                if (item != null)
-                {
-                    Instantiate(item, this.transform.position, Quaternion.identity);
-                }
             }
             else if(col.tag == "fire" && (hitcount > 0))
             {
@@ -168,9 +164,7 @@ public class EnemyCobraHit : MonoBehaviour {
             Ze = false;
         }
 
-        // Reached even when smoke is null, so an enemy tilted 90 degrees or more needs a smoke
-        // child.
-        if(this.transform.eulerAngles.z >= 90f)
+        if(smoke != null && this.transform.eulerAngles.z >= 90f)
         {
             smoke.localPosition = smokeFristPos;
             smoke.localRotation = Quaternion.identity;
@@ -228,16 +222,18 @@ public class EnemyCobraHit : MonoBehaviour {
         // The smoke child stays visible after this because it is switched on again below; full
         // shutdown waits for the explosion animation to finish.
         this.gameObject.active = false;
-        // Unlike Start and LineMove, this path does not check smoke for null.
-        if (smoke.gameObject.active == false)
+        if (smoke != null)
         {
-            smoke.gameObject.active = true;
+            if (smoke.gameObject.active == false)
+            {
+                smoke.gameObject.active = true;
+            }
+            smokeexploAni.Play(4);
+            smoke.position = this.transform.position;
+            smoke.transform.rotation = new Quaternion(0, 0, Random.rotation.z, smoke.transform.rotation.w);
+            // Once clip 4 ends, the callback deactivates this object and all of its children.
+            smokeexploAni.animationCompleteDelegate = this.HitCompleteDelegate;
         }
-        smokeexploAni.Play(4);
-        smoke.position = this.transform.position;
-        smoke.transform.rotation = new Quaternion(0, 0, Random.rotation.z, smoke.transform.rotation.w);
-        // Once clip 4 ends, the callback deactivates this object and all of its children.
-        smokeexploAni.animationCompleteDelegate = this.HitCompleteDelegate;
 
         if (item != null)
         {

@@ -82,10 +82,6 @@ public class EnemyHit : MonoBehaviour
             {
                 col.SendMessage("HitSend", (int)level * 10, SendMessageOptions.DontRequireReceiver);
                 BasicExplo();
-                if (item != null)
-                {
-                    Instantiate(item, this.transform.position, Quaternion.identity);
-                }
             }
             else if (col.tag == "fire" && (hitcount > 0))
             {
@@ -212,8 +208,7 @@ public class EnemyHit : MonoBehaviour
             Ze = false;
         }
 
-        // This runs even when smoke is null, so tilted enemies need a smoke child.
-        if (this.transform.eulerAngles.z >= 90f)
+        if (smoke != null && this.transform.eulerAngles.z >= 90f)
         {
             smoke.localPosition = smokeFristPos;
             smoke.localRotation = Quaternion.identity;
@@ -278,9 +273,8 @@ public class EnemyHit : MonoBehaviour
         SendMessage("Explo");
         this.gameObject.active = false;
 
-        // The rotation reads the smoke child, so smoke must be assigned even though this path does
-        // not show it.
-        Instantiate(Explo, this.transform.position,new Quaternion(0, 0, Random.rotation.z, smoke.transform.rotation.w));
+        // The rotation reads the smoke child, or this object when it has none.
+        Instantiate(Explo, this.transform.position,new Quaternion(0, 0, Random.rotation.z, (smoke != null ? smoke : transform).rotation.w));
 
         if (item != null)
         {

@@ -73,10 +73,6 @@ public class EnemyUFOHit : MonoBehaviour
                 // Player contact ends this enemy at once and sends level times ten damage.
                 col.SendMessage("HitSend", (int)level * 10, SendMessageOptions.DontRequireReceiver);
                 BasicExplo();
-                if (item != null)
-                {
-                    Instantiate(item, this.transform.position, Quaternion.identity);
-                }
             }
             else if (col.tag == "fire" && (hitcount > 0))
             {
@@ -157,8 +153,7 @@ public class EnemyUFOHit : MonoBehaviour
             Ze = false;
         }
 
-        // Runs even when smoke is null, so tilted UFOs need a smoke child.
-        if (this.transform.eulerAngles.z >= 90f)
+        if (smoke != null && this.transform.eulerAngles.z >= 90f)
         {
             smoke.localPosition = smokeFristPos;
             smoke.localRotation = Quaternion.identity;
@@ -210,16 +205,21 @@ public class EnemyUFOHit : MonoBehaviour
 
         // This path has no fallback sound, so exploUFO should be assigned.
         SoundManager.sm.audio.PlayOneShot(exploUFO);
+        // The hit tint's coroutine ends with this object, so its colour is put back here.
+        boss.color = new Color32(255, 255, 255, 255);
         this.gameObject.active = false;
-        if (smoke.gameObject.active == false)
+        if (smoke != null)
         {
-            smoke.gameObject.active = true;
+            if (smoke.gameObject.active == false)
+            {
+                smoke.gameObject.active = true;
+            }
+            smokeexploAni.Play(4);
+            smoke.position = this.transform.position;
+            smoke.transform.rotation = new Quaternion(0, 0, Random.rotation.z, smoke.transform.rotation.w);
+            // Once explosion clip 4 ends, the whole object is switched off.
+            smokeexploAni.animationCompleteDelegate = this.HitCompleteDelegate;
         }
-        smokeexploAni.Play(4);
-        smoke.position = this.transform.position;
-        smoke.transform.rotation = new Quaternion(0, 0, Random.rotation.z, smoke.transform.rotation.w);
-        // Once explosion clip 4 ends, the whole object is switched off.
-        smokeexploAni.animationCompleteDelegate = this.HitCompleteDelegate;
         if (item != null)
         {
             Instantiate(item, this.transform.position, Quaternion.identity);

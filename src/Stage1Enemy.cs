@@ -35,6 +35,7 @@ public class Stage1Enemy : EnemyManager
         {
             print("Null Target");
             this.gameObject.SetActiveRecursively(false);
+            return;
         }
         target = GameObject.FindWithTag("Player").transform;
         sp = GetComponent<tk2dSprite>();

@@ -17,7 +17,7 @@ public class UFOBulletShoot : EnemyManager {
     IEnumerator AA() {
         while (true) {
             yield return new WaitForSeconds(0.5f);
-            Shoot();
+            StartCoroutine(Shoot());
         }
     }
     /// <summary>

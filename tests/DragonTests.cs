@@ -114,6 +114,26 @@ public class DragonTests
 	}
 
 	[Fact]
+	public void AnEnemyThatTouchesTheDragonExplodesAndDropsItsItemOnceWithOrWithoutASmokeChild()
+	{
+		Play.Stage(1, 100000);
+		string[] kinds = { "Plane", "Cobra", "Ufo" };
+		System.Type[] hits = { typeof(EnemyHit), typeof(EnemyCobraHit), typeof(EnemyUFOHit) };
+		for (int k = 0; k < kinds.Length; k++)
+			foreach (bool smoke in new[] { true, false })
+			{
+				int kills = GameLevelManager.gamelevel._CurrentShootDownEnemy, drops = CoinManager.cm.CurrentCoin() + BombManager.bm.CurrentBomb();
+				GameObject enemy = smoke ? Play.Enemy(kinds[k], Play.Head.position)
+					: (GameObject)Object.Instantiate(RespwnManager.respwnmanager.enemy[k], Play.Head.position, Quaternion.identity);
+				if (!smoke) hits[k].GetField("smoke").SetValue(enemy.GetComponent(hits[k]), null);
+				Engine.Run(0.3f);
+				Assert.False(enemy.active);
+				Assert.Equal(kills + 1, GameLevelManager.gamelevel._CurrentShootDownEnemy);
+				Assert.Equal(drops + 1, CoinManager.cm.CurrentCoin() + BombManager.bm.CurrentBomb());
+			}
+	}
+
+	[Fact]
 	public void TouchingAnItemAddsItsAmountAndShowsItsLabel()
 	{
 		Play.Stage(1);

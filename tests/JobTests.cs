@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -65,6 +67,21 @@ public class JobTests
 		Engine.Run(0.5f);
 		for (int i = 0; i < pool.Length; i++)
 			Assert.True(Vector3.Distance(pool[i].transform.position, Play.Head.position) < before[i]);
+
+		// One that starts with no Target switches itself off, with no error.
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			GameObject lone = (GameObject)UnityEngine.Object.Instantiate(RespwnManager.respwnmanager.enemy[0]);
+			lone.GetComponent<Stage1Enemy>().Target = null;
+			Engine.Step(Play.Frame);
+			Assert.False(lone.active);
+		}
+		finally { Console.SetOut(console); }
+		Assert.Contains("Null Target", log.ToString());
+		Assert.DoesNotContain("Error", log.ToString());
 	}
 
 	[Fact]

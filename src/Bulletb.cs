@@ -25,7 +25,7 @@ public class Bulletb : MonoBehaviour {
         // true keeps the loop running, and clearing it in StopFire ends the loop at its next
         // check.
         _isFireStop = true;
-        StartCoroutine(FireChildren());
+        StartCoroutine("FireChildren");
     }
     void StopFire()
     {

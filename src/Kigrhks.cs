@@ -33,7 +33,7 @@ public class Kigrhks : MonoBehaviour {
     void Fire()
     {
         _isfire = true;
-        StartCoroutine(FireChildren());
+        StartCoroutine("FireChildren");
     }
     void StopFire()
     {

@@ -164,11 +164,13 @@ public class Stage1Boss : MonoBehaviour {
         {
             Instantiate(DieDorpItem[i], transform.position + new Vector3(Random.Range(-10, 10), Random.Range(-3, 3), 0), Quaternion.identity);
         }
-        // If the player is dying, this waits another 2.5 s and clears only if play has resumed.
-        // Clear is only ever sent from play.
+        // If the player is dying, this waits another 2.5 s and then until the dying ends, and
+        // clears only if play has resumed. Clear is only ever sent from play.
         if (GameSceneManager.gsm._gamestate == GameSceneManager.GameState.dragondie)
         {
             yield return new WaitForSeconds(2.5f);
+            while (GameSceneManager.gsm._gamestate == GameSceneManager.GameState.dragondie)
+                yield return null;
             if (GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play)
             {
                 GameSceneManager.gsm._gamestate = GameSceneManager.GameState.clear;

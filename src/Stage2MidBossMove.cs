@@ -97,9 +97,8 @@ public class Stage2MidBossMove : MonoBehaviour {
 					
 								
 						if(Time.time > bombTime){
-							// Adding to bombTime rather than resetting from now keeps a steady
-							// rhythm.
-							bombTime += delayTime;
+							// Counting from now, so a pause does not leave a backlog of bombs.
+							bombTime = Time.time + delayTime;
 							if(bombPos == null){
 								Instantiate(Bomb, transform.position,Bomb.transform.rotation);
 								}

@@ -32,7 +32,7 @@ public class Stage3BossBullet : MonoBehaviour {
 	
 	void Fire(){
 		_isFireStop = true;
-		StartCoroutine(FireChildren());
+		StartCoroutine("FireChildren");
 	}
 	void StopFire(){
 		_isFireStop = false;

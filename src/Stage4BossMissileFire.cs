@@ -32,7 +32,7 @@ public class Stage4BossMissileFire : MonoBehaviour {
 	private void Fire()
 	{
 		_isFireStop = true;
-		StartCoroutine(FireChildren());
+		StartCoroutine("FireChildren");
 	}
 
 	private void StopFire()

@@ -179,7 +179,7 @@ public class Stage4MidBossMove : MonoBehaviour {
 			MoveSound();
 		}
 		
-		if((transform.position.x - player.position.x) < -100f && !_isbulletFire){
+		if((transform.position.x - player.position.x) > -100f && !_isbulletFire){
 			_isbulletFire = true;
 			StartCoroutine(BulletFire());
 		}
@@ -233,7 +233,7 @@ public class Stage4MidBossMove : MonoBehaviour {
 			GameObjectAtiveOnOff(_45RightSomke,true);
 			MoveSound();
 		}		
-		if((transform.position.x - player.position.x) < -100f && !_isbulletFire){
+		if((transform.position.x - player.position.x) > -100f && !_isbulletFire){
 			_isbulletFire = true;
 			StartCoroutine(BulletFire());
 		}

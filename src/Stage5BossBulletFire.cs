@@ -26,8 +26,10 @@ public class Stage5BossBulletFire : MonoBehaviour
 			_isweapon = true;
 			Weapon.SendMessage("Fire");
 		}else if(_isweapon){
-			if(playerToEnemy > 10f || playerToEnemy < -10f)
+			if(playerToEnemy > 10f || playerToEnemy < -10f){
+				_isweapon = false;
 				Weapon.SendMessage("StopFire");
+			}
 		}
 	}
 }

@@ -25,13 +25,12 @@ public class Stage5BossKikon : MonoBehaviour {
 	
 	void Fire(){
 		_isFireStop = true;
-		StartCoroutine(FireChildren());	
+		StartCoroutine("FireChildren");	
 	}
 	
 	void StopFire(){
 		_isFireStop = false;
-		// The string form can only stop a coroutine started by name; FireChildren is started by
-		// reference here, so the loop ends through _isFireStop instead.
+		// Fire starts FireChildren by name, so this stops it even while it waits out the delay.
 		StopCoroutine("FireChildren");
 	}
 	

@@ -156,10 +156,12 @@ public class Stage5BossMvoe : EnemyManager
 		UIScoreUp._scoreLabel._score += bossClearPoint;
 		UIScoreUp._scoreLabel.LabelUpdate();
 		
-		// When the player is in dragondie, the stage waits a further 2.5 seconds and clears only
-		// if play has resumed by then.
+		// When the player is in dragondie, the stage waits a further 2.5 seconds and then until
+		// the dying ends, and clears only if play has resumed.
 		if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.dragondie){
 			yield return new WaitForSeconds(2.5f);
+			while(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.dragondie)
+				yield return null;
 			if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play){
 				GameSceneManager.gsm._gamestate = GameSceneManager.GameState.clear;
 				GameObject.FindWithTag("Player").transform.parent.SendMessage("ClearMethed");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,22 @@ public class BossTests
 		Assert.Equal(items + drops, Play.Items);
 	}
 
+	/// <summary>Runs while the jet makes its pass, and gives how far it was along x from the
+	/// dragon at each missile it launched.</summary>
+	static List<float> Launches(GameObject jet, float seconds)
+	{
+		List<float> at = new List<float>();
+		HashSet<GameObject> flying = new HashSet<GameObject>();
+		for (float t = 0; t < seconds; t += Play.Frame)
+		{
+			Engine.Step(Play.Frame);
+			flying.RemoveWhere(m => !m.active);
+			foreach (GameObject m in GameObject.FindGameObjectsWithTag("bullet"))
+				if (m.name == "Missile_2" && flying.Add(m)) at.Add(jet.transform.position.x - Play.Head.position.x);
+		}
+		return at;
+	}
+
 	[Fact]
 	public void Stage1MidBossClosesInAndFiresAndTheBossSlidesInWithItsGuns()
 	{
@@ -55,6 +72,10 @@ public class BossTests
 		Engine.Run(3);
 		Assert.True(FaceChange.fc.Enege < enege);
 		Bar(boss, 1, 140f / 150);
+		Assert.True(Play.Fires(boss.transform, 1));
+		Play.Burn(boss, 141);
+		Engine.Run(0.6f);
+		Assert.False(Play.Fires(boss.transform, 2.5f));
 	}
 
 	[Fact]
@@ -79,6 +100,27 @@ public class BossTests
 		Assert.Equal(1, PlayerPrefs.GetInt("stage2"));
 		Assert.Equal("STAGE CLEAR", Play.Label("StageClear(Clone)"));
 		Assert.Equal("Stageclear", SoundManagerBack.sm.audio.clip.name);
+	}
+
+	[Theory]
+	[InlineData(1, "Boss1(Clone)", 151)]
+	[InlineData(5, "Boss5(Clone)", 31)]
+	public void ABossThatDiesWhileTheDragonIsDyingClearsTheStageOnceTheDragonIsBack(int stage, string name, int hits)
+	{
+		Play.Stage(stage, Tough);
+		GameObject boss = Play.Arrive(10, name);
+		Engine.Run(7);
+		Play.Burn(boss, hits);
+		Engine.Run(3.1f);
+		FaceChange.fc._dragonsteate = FaceChange.dragonstate.nomal;
+		FaceChange.fc.Enege = 1;
+		Play.Head.SendMessage("HitSend", 10);
+		Engine.Run(2.5f);
+		Assert.Equal(GameSceneManager.GameState.dragondie, GameSceneManager.gsm._gamestate);
+		Engine.Run(4);
+		Assert.Equal(GameSceneManager.GameState.clear, GameSceneManager.gsm._gamestate);
+		Engine.Run(3.5f);
+		Assert.Equal("STAGE CLEAR", Play.Label("StageClear(Clone)"));
 	}
 
 	[Fact]
@@ -134,13 +176,25 @@ public class BossTests
 		Assert.Equal(1, PlayerPrefs.GetInt("stage4"));
 	}
 
+	[Theory]
+	[InlineData(Stage4MidBossMove.Su_47State.Right_Left)]
+	[InlineData(Stage4MidBossMove.Su_47State.Right45_Up)]
+	public void Stage4JetComingFromTheLeftLaunchesItsMissilesOnlyWithin100Units(Stage4MidBossMove.Su_47State pass)
+	{
+		Play.Stage(4, Tough);
+		GameLevelManager.gamelevel.MidBoss.GetComponent<Stage4MidBossMove>()._state = pass;
+		GameObject mid = Play.Arrive(5, "MidBoss4(Clone)");
+		List<float> launches = Launches(mid, 1.5f);
+		Assert.Equal(2, launches.Count);
+		Assert.All(launches, x => Assert.InRange(x, -100f, -50f));
+	}
+
 	[Fact]
 	public void Stage4JetPassesFiringMissilesAndTheBossFollowsThePlayer()
 	{
 		Play.Stage(4, Tough);
 		GameObject mid = Play.Arrive(5, "MidBoss4(Clone)");
 		Assert.InRange(mid.transform.position.x - Play.Head.position.x, -150f, -145f);
-		Assert.NotNull(GameObject.Find("Missile_2"));
 		Dies(mid, 30, 50, 2);
 
 		GameObject boss = Play.Arrive(10, "Boss4(Clone)");
@@ -173,6 +227,11 @@ public class BossTests
 		Assert.Null(GameObject.Find("Bullet_red"));
 		Engine.Run(3.5f);
 		Assert.NotNull(GameObject.Find("Bullet_red"));
+		Transform gun = boss.transform.Find("Gun");
+		Play.Head.position += new Vector3(100, 0, 0);
+		Assert.False(Play.Fires(gun, 1));
+		Play.Head.position = new Vector3(boss.transform.position.x - 9, Play.Head.position.y, Play.Head.position.z);
+		Assert.True(Play.Fires(gun, 0.6f));
 		Bar(boss, 5, 20f / 30);
 		Dies(boss, 21, 300, 2);
 		Assert.Equal(GameSceneManager.GameState.clear, GameSceneManager.gsm._gamestate);

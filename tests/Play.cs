@@ -50,6 +50,21 @@ static class Play
 		return false;
 	}
 
+	/// <summary>Runs that long and tells whether an enemy shot set off from the gun or one of its
+	/// parts: a shot is placed on its gun in the frame it is fired.</summary>
+	public static bool Fires(Transform gun, float seconds)
+	{
+		Transform[] parts = gun.GetComponentsInChildren<Transform>();
+		for (float t = 0; t < seconds - 1e-4f; t += Frame)
+		{
+			Engine.Step(Frame);
+			foreach (GameObject shot in GameObject.FindGameObjectsWithTag("bullet"))
+				foreach (Transform part in parts)
+					if (Vector3.Distance(shot.transform.position, part.position) < 0.01f) return true;
+		}
+		return false;
+	}
+
 	public static int Score { get { return int.Parse(Label("Score")); } }
 	public static int Items { get { return UnityEngine.Object.FindObjectsOfType(typeof(ItemEat)).Length; } }
 

@@ -222,7 +222,8 @@ public class DragonShopManager : MonoBehaviour {
 		
 		else if(PlayerPrefs.GetInt("5dragon") == 1)
 		{
-			
+			dragonchack[3].active = true;
+			dragonlabel[3].text = "GET";
 		}
 		
 		UIMainCoinDisplay.ucd.DisPlayCoinUpdate();

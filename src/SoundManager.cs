@@ -65,16 +65,16 @@ public class SoundManager : MonoBehaviour {
 	
 	void Start()
 	{
-		// This object is kept across loads before the duplicate check, and sm is set even when
-		// this object is then destroyed.
+		// This object is kept across loads before the duplicate check; sm keeps the first copy.
 		DontDestroyOnLoad(this);
-		sm = this;
+		if(sm == null)
+			sm = this;
 		
 		SoundManager[] manager = (SoundManager[])FindObjectsOfType(typeof(SoundManager));
 		
 		// A second copy brought in by reloading a scene destroys itself, so only the first
 		// survives.
-		if(manager.Length > 1)
+		if(manager.Length > 1 && sm != this)
 		{
 			Debug.LogWarning("Singletone Error" + name);
 			Destroy(gameObject);

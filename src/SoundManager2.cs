@@ -17,6 +17,9 @@ public class SoundManager2 : MonoBehaviour
 	
 	void Awake()
 	{
+		// A copy kept from the scene before stops with it, so its loop does not play on.
+		if(sm2 != null && sm2 != this)
+			Destroy(sm2.gameObject);
 		sm2 = this;
 		DontDestroyOnLoad(this);		
 	}

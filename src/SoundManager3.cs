@@ -13,6 +13,9 @@ public class SoundManager3 : MonoBehaviour
 	
 	void Awake()
 	{
+		// A copy kept from the scene before stops with it, so its loop does not play on.
+		if(sm3 != null && sm3 != this)
+			Destroy(sm3.gameObject);
 		sm3 = this;
 		DontDestroyOnLoad(this);
 	}

@@ -17,6 +17,10 @@ public class SoundManagerBack : MonoBehaviour {
 	
 	void Start()
 	{
+		// A copy kept from the scene before stops with it, so its track does not play on under
+		// this one's.
+		if(sm != null && sm != this)
+			Destroy(sm.gameObject);
 		DontDestroyOnLoad(this);
 		sm = this;
 	}

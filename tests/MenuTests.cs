@@ -73,6 +73,28 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ASceneLoadedAgainLeavesOneOfEachSoundPlayerAndTheEffectsStillPlay()
+	{
+		Menu(0);
+		SoundManager effects = SoundManager.sm;
+		SoundManagerBack music = SoundManagerBack.sm;
+		music.PlayBoss();
+		Type[] players = { typeof(SoundManager), typeof(SoundManager2), typeof(SoundManager3), typeof(SoundManagerBack) };
+		foreach (Type t in players)
+		{
+			GameObject copy = new GameObject(t.Name);
+			copy.AddComponent<AudioSource>();
+			copy.AddComponent(t);
+		}
+		Engine.Step(Play.Frame);
+		foreach (Type t in players) Assert.Single(UnityEngine.Object.FindObjectsOfType(t));
+		Assert.Same(effects, SoundManager.sm);
+		SoundManager.sm.PlayExplosion_Small();
+		Assert.Equal("explosion_small", SoundManager.sm.audio.lastOneShot.name);
+		Assert.True(music == null);
+	}
+
+	[Fact]
 	public void TheBackKeyAsksBeforeQuitting()
 	{
 		Menu(0);

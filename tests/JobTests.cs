@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -69,19 +67,16 @@ public class JobTests
 			Assert.True(Vector3.Distance(pool[i].transform.position, Play.Head.position) < before[i]);
 
 		// One that starts with no Target switches itself off, with no error.
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
+		GameObject lone = null;
+		string log = Play.Logged(() =>
 		{
-			GameObject lone = (GameObject)UnityEngine.Object.Instantiate(RespwnManager.respwnmanager.enemy[0]);
+			lone = (GameObject)Object.Instantiate(RespwnManager.respwnmanager.enemy[0]);
 			lone.GetComponent<Stage1Enemy>().Target = null;
 			Engine.Step(Play.Frame);
-			Assert.False(lone.active);
-		}
-		finally { Console.SetOut(console); }
-		Assert.Contains("Null Target", log.ToString());
-		Assert.DoesNotContain("Error", log.ToString());
+		});
+		Assert.False(lone.active);
+		Assert.Contains("Null Target", log);
+		Assert.DoesNotContain("Error", log);
 	}
 
 	[Fact]

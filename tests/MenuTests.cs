@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -59,17 +58,13 @@ public class MenuTests
 	[Fact]
 	public void WithNoSignInServiceGameCenterReportsFailure()
 	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
+		string log = Play.Logged(() =>
 		{
 			Menu(0);
 			DragonStoneGameCenter.dsgc.ReportScore(700, "board");
-		}
-		finally { Console.SetOut(console); }
-		Assert.Contains("Authentication failed", log.ToString());
-		Assert.Contains("Failed to report score", log.ToString());
+		});
+		Assert.Contains("Authentication failed", log);
+		Assert.Contains("Failed to report score", log);
 	}
 
 	[Fact]

@@ -65,6 +65,17 @@ static class Play
 		return false;
 	}
 
+	/// <summary>What the scripts print to the console while the action runs.</summary>
+	public static string Logged(System.Action action)
+	{
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		try { action(); }
+		finally { System.Console.SetOut(console); }
+		return log.ToString();
+	}
+
 	public static int Score { get { return int.Parse(Label("Score")); } }
 	public static int Items { get { return UnityEngine.Object.FindObjectsOfType(typeof(ItemEat)).Length; } }
 

@@ -11,7 +11,7 @@ public class Bulletb : MonoBehaviour {
     public int bulletType = 1;
     int count;
     public int demegePlayer = 50;
-    bool _isFireStop;
+    bool _isfire;
     public float dealyTIme=0.5f;
 	// Use this for initialization
 	void Start () {
@@ -24,16 +24,16 @@ public class Bulletb : MonoBehaviour {
     {
         // true keeps the loop running, and clearing it in StopFire ends the loop at its next
         // check.
-        _isFireStop = true;
+        _isfire = true;
         StartCoroutine("FireChildren");
     }
     void StopFire()
     {
-        _isFireStop = false;
+        _isfire = false;
         StopCoroutine("FireChildren");
     }
     IEnumerator FireChildren() {
-        while (_isFireStop) {
+        while (_isfire) {
             // Outside play the loop only yields each frame, so firing pauses instead of ending.
             if (GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play)
             {

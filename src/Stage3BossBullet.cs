@@ -28,18 +28,18 @@ public class Stage3BossBullet : MonoBehaviour {
 		demege = demegePlayer;
 	}
 	
-	private bool _isFireStop;
+	private bool _isfire;
 	
 	void Fire(){
-		_isFireStop = true;
+		_isfire = true;
 		StartCoroutine("FireChildren");
 	}
 	void StopFire(){
-		_isFireStop = false;
+		_isfire = false;
 		StopCoroutine("FireChildren");
 	}
 	IEnumerator FireChildren(){
-		while(_isFireStop){
+		while(_isfire){
 			if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play ){
 				yield return new WaitForSeconds(dealyTIme);
 			

@@ -19,7 +19,7 @@ public class Stage4BossMissileFire : MonoBehaviour {
 	private Transform player;
 	private int count;
 
-	private bool _isFireStop;
+	private bool _isfire;
 	// Use this for initialization
 	void Start () {
 		// The result includes this object's own transform, so the first shot starts from the
@@ -31,20 +31,20 @@ public class Stage4BossMissileFire : MonoBehaviour {
 
 	private void Fire()
 	{
-		_isFireStop = true;
+		_isfire = true;
 		StartCoroutine("FireChildren");
 	}
 
 	private void StopFire()
 	{
-		_isFireStop = false;
+		_isfire = false;
 		StopCoroutine("FireChildren");
 	}
 
 	private IEnumerator FireChildren()
 	{	
 		// While not in play, the loop only yields each frame without waiting for the delay.
-		while(_isFireStop)
+		while(_isfire)
 		{
 			if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play)
 			{

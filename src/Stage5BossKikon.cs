@@ -14,7 +14,7 @@ public class Stage5BossKikon : MonoBehaviour {
 	private Transform player;
 	public float dealyTIme = 0.5f;
 	private int count;
-	private bool _isFireStop;
+	private bool _isfire;
 	// Use this for initialization
 	void Start () {
 		// The result also includes this object's own Transform, so it is one of the firing points.
@@ -24,12 +24,12 @@ public class Stage5BossKikon : MonoBehaviour {
 	}
 	
 	void Fire(){
-		_isFireStop = true;
+		_isfire = true;
 		StartCoroutine("FireChildren");	
 	}
 	
 	void StopFire(){
-		_isFireStop = false;
+		_isfire = false;
 		// Fire starts FireChildren by name, so this stops it even while it waits out the delay.
 		StopCoroutine("FireChildren");
 	}
@@ -38,7 +38,7 @@ public class Stage5BossKikon : MonoBehaviour {
 	/// Fires from each point in turn, one shot every dealyTIme seconds while the game is in play.
 	/// </summary>
 	IEnumerator FireChildren(){
-		while(_isFireStop)
+		while(_isfire)
 		{
 			if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play){
 				yield return new WaitForSeconds(dealyTIme);

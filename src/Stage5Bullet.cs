@@ -16,7 +16,7 @@ public class Stage5Bullet : MonoBehaviour
 	private Transform player;
 	public float dealyTIme = 0.5f;
 	private int count;
-	private bool _isFireStop;
+	private bool _isfire;
 	// Use this for initialization
 	void Start ()
 	{
@@ -27,12 +27,12 @@ public class Stage5Bullet : MonoBehaviour
 	}
 	
 	void Fire(){
-		_isFireStop = true;
+		_isfire = true;
 		StartCoroutine("FireChildren");	
 	}
 	
 	void StopFire(){
-		_isFireStop = false;
+		_isfire = false;
 		// Fire starts FireChildren by name, so this stops it even while it waits out the delay.
 		StopCoroutine("FireChildren");
 	}
@@ -42,7 +42,7 @@ public class Stage5Bullet : MonoBehaviour
 	/// no sound.
 	/// </summary>
 	IEnumerator FireChildren(){
-		while(_isFireStop)
+		while(_isfire)
 		{
 			if(GameSceneManager.gsm._gamestate == GameSceneManager.GameState.play){
 				yield return new WaitForSeconds(dealyTIme);

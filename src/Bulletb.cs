@@ -4,7 +4,7 @@ using System.Collections;
 public class Bulletb : MonoBehaviour {
     public Transform[] position;
     public string bulletName;
-    Bullet tt;
+    Bullet bullet;
     int demege;
     Transform player;
     public float bulletSpeed = 20.0f;
@@ -40,11 +40,11 @@ public class Bulletb : MonoBehaviour {
                 yield return new WaitForSeconds(dealyTIme);
                 GameObject t = BulletManager.bm.bulletT(bulletName);
                 t.transform.position = position[count].position;
-                tt = t.GetComponent<Bullet>();
-                tt.Bullet_Damage = demege;
-                tt.BulletSetting = bulletType;
-                tt.SpeedSetting = bulletSpeed;
-                tt.TargetMove = player.position;
+                bullet = t.GetComponent<Bullet>();
+                bullet.Bullet_Damage = demege;
+                bullet.BulletSetting = bulletType;
+                bullet.SpeedSetting = bulletSpeed;
+                bullet.TargetMove = player.position;
                 count++;
                 // Wraps the index so shots cycle through every muzzle in turn.
                 if (count == position.Length)

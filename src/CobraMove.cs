@@ -205,8 +205,7 @@ public class CobraMove : EnemyManager {
 	
 	tk2dAnimatedSprite Tk2dComponent(GameObject temp)
 	{
-		tk2dAnimatedSprite  achive = temp.GetComponent<tk2dAnimatedSprite>();
-		return achive;
+		return temp.GetComponent<tk2dAnimatedSprite>();
 	}
 	
 	void HitCompleteDelegate(tk2dAnimatedSprite sprite , int clipId)

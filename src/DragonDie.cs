@@ -36,16 +36,16 @@ public class DragonDie : MonoBehaviour {
 
 
 		
-		GameObject[] tt = GameObject.FindGameObjectsWithTag("enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
 
 		yield return null;
 		GameObject.Find("EnemyManager").SendMessage("AllDestroy");
-		for(int a =0; a < tt.Length; a++)
+		for(int a =0; a < enemies.Length; a++)
 		{
 			 // Entries may already be destroyed during the loop, so null ones are skipped.
-			 if(tt[a] != null)
+			 if(enemies[a] != null)
 			{
-				  tt[a].SendMessage("ExploEffect", 10, SendMessageOptions.DontRequireReceiver);
+				  enemies[a].SendMessage("ExploEffect", 10, SendMessageOptions.DontRequireReceiver);
 				 yield return null;
 			}
 				

@@ -92,11 +92,11 @@ public class EnemyCobraHit : MonoBehaviour {
         }
     }
 
-    void ExploEffect(int de)
+    void ExploEffect(int damage)
     {
         // The checks below test at or below zero rather than equal to zero, since the count can
         // overshoot.
-        hitcount -= de;
+        hitcount -= damage;
 
         if (hitcount > 0)
         {
@@ -106,8 +106,8 @@ public class EnemyCobraHit : MonoBehaviour {
         if (hitcount <= 0)
         {
             // The upper bound is exclusive, so this yields only 0 or 1.
-            int Expl = Random.Range(0, 2);
-            switch (Expl)
+            int exploType = Random.Range(0, 2);
+            switch (exploType)
             {
                 case 0:
                     BasicExplo();
@@ -122,13 +122,13 @@ public class EnemyCobraHit : MonoBehaviour {
 
     void SmokLine()
     {
-        CobraMove co = this.gameObject.GetComponent<CobraMove>();
+        CobraMove cobraMove = this.gameObject.GetComponent<CobraMove>();
 
         // Direction and speed are read before EnemyStop, so the fall carries on the momentum it
         // had.
-        Vector3 dir = co.dir;
-        float speed = co.enemyMoveSpeed;
-        co.EnemyStop();
+        Vector3 dir = cobraMove.dir;
+        float speed = cobraMove.enemyMoveSpeed;
+        cobraMove.EnemyStop();
         SoundManager.sm.PlayEnemy_Refire();
 
         StartCoroutine(LineMove(dir, speed * 1.5f));
@@ -138,7 +138,7 @@ public class EnemyCobraHit : MonoBehaviour {
     {
         // Both branches set the smoke the same way; only the flag differs.
         float amtX = dir.x;
-        bool Ze = false;
+        bool isRight = false;
 
         if (amtX > 0f)
         {
@@ -149,7 +149,7 @@ public class EnemyCobraHit : MonoBehaviour {
                 smoke.gameObject.active = true;
                 smokeexploAni.Play(0);
             }
-            Ze = true;
+            isRight = true;
 
         }
         else
@@ -161,7 +161,7 @@ public class EnemyCobraHit : MonoBehaviour {
                 smoke.gameObject.active = true;
                 smokeexploAni.Play(0);
             }
-            Ze = false;
+            isRight = false;
         }
 
         if(smoke != null && this.transform.eulerAngles.z >= 90f)
@@ -171,28 +171,28 @@ public class EnemyCobraHit : MonoBehaviour {
         }
 
         // The fall explodes after a fixed 3 seconds, however far it has dropped.
-        StartCoroutine(E());
+        StartCoroutine(FallDownExplo());
 
         float downSpeed = 0f;
         // The loop has no exit of its own; it stops once BasicExplo deactivates this object.
         while (true)
         {
             transform.Translate(amtX * Time.deltaTime * speed,Time.deltaTime * downSpeed, 0);
-            if (speed > 0f &&  Ze == true)
+            if (speed > 0f &&  isRight == true)
             {
                 // Horizontal speed drops by 0.08 each frame and is held at zero once it goes
                 // negative, so the slowdown depends on frame rate.
                 speed -= 0.08f;
             }
-            else if (speed < 0f && Ze == true)
+            else if (speed < 0f && isRight == true)
             {
                 speed = 0f;
             }
-            else if (speed > 0f && Ze == false)
+            else if (speed > 0f && isRight == false)
             {
                 speed -= 0.08f;
             }
-            else if (speed < 0f && Ze == false)
+            else if (speed < 0f && isRight == false)
             {
                 speed = 0f;
             }
@@ -204,7 +204,7 @@ public class EnemyCobraHit : MonoBehaviour {
         }
     }
 
-    IEnumerator E()
+    IEnumerator FallDownExplo()
     {
         SoundManager.sm.Fall_Down();
         yield return new WaitForSeconds(3f);

@@ -95,9 +95,9 @@ public class EnemyHit : MonoBehaviour
         }
     }
 
-    void ExploEffect(int de)
+    void ExploEffect(int damage)
     {
-        hitcount -= de;
+        hitcount -= damage;
 
         if (hitcount > 0)
         {
@@ -107,8 +107,8 @@ public class EnemyHit : MonoBehaviour
         if (hitcount <= 0)
         {
             // The range is 0 to 1 inclusive, so case 2 below is never chosen.
-            int Expl = Random.Range(0, 2);
-            switch (Expl)
+            int exploType = Random.Range(0, 2);
+            switch (exploType)
             {
                 case 0:
                     BasicExplo();
@@ -154,7 +154,7 @@ public class EnemyHit : MonoBehaviour
             amtY *= -1f;
         }
 
-        StartCoroutine(E());
+        StartCoroutine(FallDownExplo());
 
         while (true)
         {
@@ -181,7 +181,7 @@ public class EnemyHit : MonoBehaviour
     IEnumerator LineMove(Vector3 dir, float speed)
     {
         float amtX = dir.x;
-        bool Ze = false;
+        bool isRight = false;
 
         // Both branches set up the smoke the same way; only the flag differs.
         if (amtX > 0f)
@@ -193,7 +193,7 @@ public class EnemyHit : MonoBehaviour
                 smoke.gameObject.active = true;
                 smokeexploAni.Play(0);
             }
-            Ze = true;
+            isRight = true;
 
         }
         else
@@ -205,7 +205,7 @@ public class EnemyHit : MonoBehaviour
                 smoke.gameObject.active = true;
                 smokeexploAni.Play(0);
             }
-            Ze = false;
+            isRight = false;
         }
 
         if (smoke != null && this.transform.eulerAngles.z >= 90f)
@@ -215,28 +215,28 @@ public class EnemyHit : MonoBehaviour
         }
 
         // Explodes 3 seconds after the fall starts.
-        StartCoroutine(E());
+        StartCoroutine(FallDownExplo());
 
         float downSpeed = 0f;
         // Runs until BasicExplo deactivates the object, which stops its coroutines.
         while (true)
         {
             transform.Translate(amtX * Time.deltaTime * speed, Time.deltaTime * downSpeed, 0);
-            if (speed > 0f && Ze == true)
+            if (speed > 0f && isRight == true)
             {
                 // Speed drops by 0.08 per frame and stops at zero; the drop is tied to frame rate,
                 // not time.
                 speed -= 0.08f;
             }
-            else if (speed < 0f && Ze == true)
+            else if (speed < 0f && isRight == true)
             {
                 speed = 0f;
             }
-            else if (speed > 0f && Ze == false)
+            else if (speed > 0f && isRight == false)
             {
                 speed -= 0.08f;
             }
-            else if (speed < 0f && Ze == false)
+            else if (speed < 0f && isRight == false)
             {
                 speed = 0f;
             }
@@ -247,7 +247,7 @@ public class EnemyHit : MonoBehaviour
         }
     }
 
-    IEnumerator E()
+    IEnumerator FallDownExplo()
     {
         SoundManager.sm.Fall_Down();
         yield return new WaitForSeconds(3f);

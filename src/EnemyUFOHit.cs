@@ -86,9 +86,9 @@ public class EnemyUFOHit : MonoBehaviour
         }
     }
 
-    void ExploEffect(int de)
+    void ExploEffect(int damage)
     {
-        hitcount -= de;
+        hitcount -= damage;
         // Runs even on a killing hit; the tint coroutine stops when BasicExplo deactivates the
         // object.
         StartCoroutine(HitBoss());
@@ -96,8 +96,8 @@ public class EnemyUFOHit : MonoBehaviour
         if (hitcount <= 0)
         {
             // Upper bound exclusive: picks only 0 or 1.
-            int Expl = Random.Range(0, 2);
-            switch (Expl)
+            int exploType = Random.Range(0, 2);
+            switch (exploType)
             {
                 case 0:
                     BasicExplo();
@@ -127,7 +127,7 @@ public class EnemyUFOHit : MonoBehaviour
     IEnumerator LineMove(Vector3 dir, float speed)
     {
         float amtX = dir.x;
-        bool Ze = false;
+        bool isRight = false;
 
         if (amtX > 0f)
         {
@@ -138,7 +138,7 @@ public class EnemyUFOHit : MonoBehaviour
                 smoke.gameObject.active = true;
                 smokeexploAni.Play(0);
             }
-            Ze = true;
+            isRight = true;
 
         }
         else
@@ -150,7 +150,7 @@ public class EnemyUFOHit : MonoBehaviour
                 smoke.gameObject.active = true;
                 smokeexploAni.Play(0);
             }
-            Ze = false;
+            isRight = false;
         }
 
         if (smoke != null && this.transform.eulerAngles.z >= 90f)
@@ -160,26 +160,26 @@ public class EnemyUFOHit : MonoBehaviour
         }
 
         // Explodes after 3 seconds of falling.
-        StartCoroutine(E());
+        StartCoroutine(FallDownExplo());
 
         float downSpeed = 0f;
         while (true)
         {
             transform.Translate(amtX * Time.deltaTime * speed, Time.deltaTime * downSpeed, 0);
             // Speed loses 0.08 per frame and stops at zero, so the drop depends on frame rate.
-            if (speed > 0f && Ze == true)
+            if (speed > 0f && isRight == true)
             {
                 speed -= 0.08f;
             }
-            else if (speed < 0f && Ze == true)
+            else if (speed < 0f && isRight == true)
             {
                 speed = 0f;
             }
-            else if (speed > 0f && Ze == false)
+            else if (speed > 0f && isRight == false)
             {
                 speed -= 0.08f;
             }
-            else if (speed < 0f && Ze == false)
+            else if (speed < 0f && isRight == false)
             {
                 speed = 0f;
             }
@@ -190,7 +190,7 @@ public class EnemyUFOHit : MonoBehaviour
         }
     }
 
-    IEnumerator E()
+    IEnumerator FallDownExplo()
     {
         SoundManager.sm.Fall_Down();
         yield return new WaitForSeconds(3f);

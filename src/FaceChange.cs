@@ -475,14 +475,13 @@ public class FaceChange : MonoBehaviour {
 	/// Damage is applied only in nomal or fire; hit and hitfire act as invulnerability until the
 	/// timer in Update expires.
 	/// </summary>
-	void HitSend(int a){
+	void HitSend(int damage){
 		if( _dragonsteate == dragonstate.nomal || _dragonsteate == dragonstate.fire)
 		{ 
 		hitbool=true;
 		_dragonsteate = dragonstate.hit;
 		
-		Vector3 pos = Vector3.zero;
-		pos= hitSparking.transform.position;
+		Vector3 pos = hitSparking.transform.position;
 		pos.z =-1;
 		hitSparking.transform.position = pos;
 		hitSparking.active=true;
@@ -491,10 +490,10 @@ public class FaceChange : MonoBehaviour {
 			hitani.animationCompleteDelegate =new tk2dAnimatedSprite.AnimationCompleteDelegate(HitDeleate);
 			
 		SoundManager.sm.PlayPlayerHit();
-		// Energy change = (2*defence - 10) * (int)(a*0.1). With defence 2 and a 20, that is
-		// (4-10)*2 = -12; a defence above 5 would heal instead.
-		int ss =(int)((int)( DragonDefence* 2)-10)*(int)(a*0.1f);
-		Enege+=ss;
+		// Energy change = (2*defence - 10) * (int)(damage*0.1). With defence 2 and damage 20, that
+		// is (4-10)*2 = -12; a defence above 5 would heal instead.
+		int enegeChange = (DragonDefence * 2 - 10) * (int)(damage * 0.1f);
+		Enege+=enegeChange;
 		// The red flag makes the low-energy message go out only once until LifeUp lifts energy
 		// above 10.
 		if(Enege <= 10 && !red)

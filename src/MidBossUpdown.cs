@@ -6,9 +6,9 @@ public class MidBossUpdown : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        Vector3 a = transform.position;
+        Vector3 pos = transform.position;
         // Adds up to speed units each frame, and the sine swings the offset up and down.
-        a.y = transform.position.y + Mathf.Sin(Time.time * timeSpeed) * speed;
-        transform.position = a;
+        pos.y = transform.position.y + Mathf.Sin(Time.time * timeSpeed) * speed;
+        transform.position = pos;
 	}
 }

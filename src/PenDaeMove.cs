@@ -61,11 +61,11 @@ public class PenDaeMove : EnemyManager {
             }
         }
         // One enemy type is chosen for the whole group.
-        int a = Random.Range(0, enemyObject.Length);
+        int enemyType = Random.Range(0, enemyObject.Length);
         child = new GameObject[pos.Length];
         for (int i = 0; i < pos.Length; i++)
         {
-            child[i] = RespwnManager.respwnmanager.EnemyObject(enemyObject[a].name);
+            child[i] = RespwnManager.respwnmanager.EnemyObject(enemyObject[enemyType].name);
             child[i].transform.position = pos[i].position;
             // Only objects that come back inactive get ReSet.
             if (!child[i].active) {

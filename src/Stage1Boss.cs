@@ -80,8 +80,7 @@ public class Stage1Boss : MonoBehaviour {
     /// the view, at z 1.
     /// </summary>
     private void Appear() {
-        float a = Time.deltaTime * -30;
-         transform.Translate(a, 0, 0);
+         transform.Translate(Time.deltaTime * -30, 0, 0);
          if (transform.localPosition.x < 0)
          {
             bs = bossState.nomal;
@@ -156,7 +155,7 @@ public class Stage1Boss : MonoBehaviour {
             SoundManager.sm.PlayExplosion_big2();
             aniSprite[i].Play(3);
             yield return new WaitForSeconds(0.4f);
-            aniSprite[i].animationCompleteDelegate = H;
+            aniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
         }
         yield return null;
         yield return new WaitForSeconds(2.5f);
@@ -195,7 +194,7 @@ public class Stage1Boss : MonoBehaviour {
     /// <summary>
     /// After the explosion clip, plays clip 2 with another blast sound.
     /// </summary>
-    void H(tk2dAnimatedSprite sprite, int clipId) {
+    void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId) {
         sprite.Play(2);
 
         SoundManager.sm.PlayExplosion_big2();

@@ -197,8 +197,7 @@ public class Stage1Enemy : EnemyManager
     }
     tk2dAnimatedSprite Tk2dComponent(GameObject temp)
     {
-        tk2dAnimatedSprite tk = temp.GetComponent<tk2dAnimatedSprite>();
-        return tk;
+        return temp.GetComponent<tk2dAnimatedSprite>();
     }
     void HitCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
     {

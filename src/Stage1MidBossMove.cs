@@ -58,8 +58,7 @@ public class Stage1MidBossMove : MonoBehaviour {
         }
     }
     void AppearUpdate() {
-        float a = Time.deltaTime * -10;
-        transform.Translate(a, 0, 0);
+        transform.Translate(Time.deltaTime * -10, 0, 0);
         // On arrival it detaches at z 0.1 and starts its weapons once.
         if (transform.localPosition.x < 52)
         {
@@ -132,7 +131,7 @@ public class Stage1MidBossMove : MonoBehaviour {
             aniSprite[i].Play(3);
             SoundManager.sm.Playexplosion_big1();
             yield return new WaitForSeconds(0.4f);
-            aniSprite[i].animationCompleteDelegate = H;
+            aniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
         }
         yield return new WaitForSeconds(2.5f);
         for (int i = 0; i < item.Length; i++)
@@ -149,7 +148,7 @@ public class Stage1MidBossMove : MonoBehaviour {
     {
         sprite.Play(0);
     }
-    void H(tk2dAnimatedSprite sprite, int clipId)
+    void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
     {
         sprite.Play(2);
 

@@ -227,7 +227,7 @@ public class Stage2MidBossMove : MonoBehaviour {
 			yield return new WaitForSeconds(0.4f);
 			// The explosion-loop handler is set after the 0.4 s wait, once the clip is already
 			// playing.
-			SmokeaniSprite[i].animationCompleteDelegate = H;
+			SmokeaniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
 		}
 		
 		yield return new WaitForSeconds(2.5f);
@@ -251,7 +251,7 @@ public class Stage2MidBossMove : MonoBehaviour {
 			sprite.Play(0);
 		}
 		
-	void H(tk2dAnimatedSprite sprite, int clipId)
+	void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 		{
 			sprite.Play(2);
 			SoundManager.sm.PlayExplosion_big2();

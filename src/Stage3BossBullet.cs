@@ -12,7 +12,7 @@ public class Stage3BossBullet : MonoBehaviour {
 	public float dealyTIme = 0.5f;
 	
 	public int demegePlayer = 50;
-	private Bullet tt;
+	private Bullet bullet;
 	private int demege;
 	
 	public AudioClip boss3Biglaser;
@@ -47,13 +47,13 @@ public class Stage3BossBullet : MonoBehaviour {
 				// the player.
 				GameObject f = ThGunManamger.tgm.FireBall;
 				f.transform.position = position[count].position;
-				tt = f.GetComponent<Bullet>();
+				bullet = f.GetComponent<Bullet>();
 			
-                tt.Bullet_Damage = demege;
-                tt.BulletSetting = bulletType;
-                tt.SpeedSetting = bulletSpeed;
+                bullet.Bullet_Damage = demege;
+                bullet.BulletSetting = bulletType;
+                bullet.SpeedSetting = bulletSpeed;
 
-                    tt.TargetMove = player.position;
+                    bullet.TargetMove = player.position;
 					f.transform.LookAt(player.position);
 					SoundManager.sm.audio.PlayOneShot(boss3Biglaser);
 			

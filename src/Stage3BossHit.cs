@@ -165,7 +165,7 @@ public class Stage3BossHit : MonoBehaviour {
 			SoundManager.sm.PlayExplosion_big2();
 			aniSprite[i].Play(3);	
 			yield return new WaitForSeconds(0.4f);
-			aniSprite[i].animationCompleteDelegate = H;
+			aniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
 		}
 		
 		// Waits one extra frame before the 2.5 s pause that ends the explosions.
@@ -186,7 +186,7 @@ public class Stage3BossHit : MonoBehaviour {
 			sprite.Play(0);
 		}
 		
-		void H(tk2dAnimatedSprite sprite, int clipId)
+		void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 		{
 			sprite.Play(2);
 			SoundManager.sm.PlayExplosion_big2();

@@ -129,7 +129,7 @@ public class Stage3BossLastHit : MonoBehaviour {
 			SoundManager.sm.PlayExplosion_big2();
 			aniSprite[i].Play(3);	
 			yield return new WaitForSeconds(0.4f);
-			aniSprite[i].animationCompleteDelegate = H;
+			aniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
 		}
 		
 		yield return null;
@@ -151,7 +151,7 @@ public class Stage3BossLastHit : MonoBehaviour {
 			sprite.Play(0);
 		}
 		
-		void H(tk2dAnimatedSprite sprite, int clipId)
+		void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 		{
 			sprite.Play(2);
 			SoundManager.sm.PlayExplosion_big2();

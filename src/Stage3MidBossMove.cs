@@ -198,7 +198,7 @@ public class Stage3MidBossMove : MonoBehaviour {
 			yield return new WaitForSeconds(0.4f);
 			// The delegate is set after the wait, so clip 2 follows clip 3 only on the explosions
 			// that finish later.
-			SmokeaniSprite[i].animationCompleteDelegate = H;
+			SmokeaniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
 		}
 		yield return new WaitForSeconds(2.5f);
 		
@@ -219,7 +219,7 @@ public class Stage3MidBossMove : MonoBehaviour {
 		sprite.Play(0);		
 	}
 	
-	void H(tk2dAnimatedSprite sprite, int clipId)
+	void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 	{
 		sprite.Play(2);
 		SoundManager.sm.PlayExplosion_big2();

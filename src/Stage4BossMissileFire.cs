@@ -14,7 +14,7 @@ public class Stage4BossMissileFire : MonoBehaviour {
 	public int demegePlayer = 50;
 	public float dealyTIme = 0.5f;
 
-	private Bullet tt;
+	private Bullet bullet;
 	private int demege;
 	private Transform player;
 	private int count;
@@ -53,11 +53,11 @@ public class Stage4BossMissileFire : MonoBehaviour {
 				// The count index wraps at the end of the array, so shots cycle through every
 				// spawn point.
 				t.transform.position = position[count].position;
-				tt = t.GetComponent<Bullet>();
-				tt.Bullet_Damage = demege;
-				tt.BulletSetting = bulletType;
-				tt.SpeedSetting = bulletSpeed;
-				tt.TargetMove = player.position;
+				bullet = t.GetComponent<Bullet>();
+				bullet.Bullet_Damage = demege;
+				bullet.BulletSetting = bulletType;
+				bullet.SpeedSetting = bulletSpeed;
+				bullet.TargetMove = player.position;
 				count ++;
 				if(count == position.Length)
 				{

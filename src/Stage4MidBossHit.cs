@@ -101,7 +101,7 @@ public class Stage4MidBossHit : MonoBehaviour {
 			SoundManager.sm.PlayExplosion_big2();
 			SmokeaniSprite[i].Play(3);	
 			yield return new WaitForSeconds(0.4f);
-			SmokeaniSprite[i].animationCompleteDelegate = H;
+			SmokeaniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
 		}
 		yield return new WaitForSeconds(2.5f);
 		
@@ -122,7 +122,7 @@ public class Stage4MidBossHit : MonoBehaviour {
 		sprite.Play(0);		
 	}
 	
-	void H(tk2dAnimatedSprite sprite, int clipId)
+	void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId)
 	{
 		sprite.Play(2);
 		SoundManager.sm.PlayExplosion_big2();

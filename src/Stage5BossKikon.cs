@@ -5,7 +5,7 @@ public class Stage5BossKikon : MonoBehaviour {
 	
 	public AudioClip boss5Kikon;
 	
-	Bullet tt;
+	Bullet bullet;
 	public float bulletSpeed = 20f;
 	public int bulletType = 1;
 	private int demege;
@@ -44,11 +44,11 @@ public class Stage5BossKikon : MonoBehaviour {
 				yield return new WaitForSeconds(dealyTIme);
 				GameObject t = Stage5KikonManager.s5km.Kikon;
 				t.transform.position = position[count].position;
-				tt = t.GetComponent<Bullet>();
-				tt.Bullet_Damage = demege;
-				tt.BulletSetting = bulletType;
-				tt.SpeedSetting = bulletSpeed;
-				tt.TargetMove = player.position;
+				bullet = t.GetComponent<Bullet>();
+				bullet.Bullet_Damage = demege;
+				bullet.BulletSetting = bulletType;
+				bullet.SpeedSetting = bulletSpeed;
+				bullet.TargetMove = player.position;
 				t.transform.LookAt(player.position);
 				SoundManager.sm.audio.PlayOneShot(boss5Kikon);
 				count++;

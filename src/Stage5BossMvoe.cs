@@ -145,7 +145,7 @@ public class Stage5BossMvoe : EnemyManager
 			SoundManager.sm.PlayExplosion_big2();
 			SmokeaniSprite[i].Play(3);
 			yield return new WaitForSeconds(0.4f);
-			SmokeaniSprite[i].animationCompleteDelegate = H;
+			SmokeaniSprite[i].animationCompleteDelegate = ExploCompleteDelegate;
 		}
 		
 		yield return new WaitForSeconds(2.5f);
@@ -182,7 +182,7 @@ public class Stage5BossMvoe : EnemyManager
 		sprite.Play(0);
 	}
 	
-	void H(tk2dAnimatedSprite sprite, int clipId){
+	void ExploCompleteDelegate(tk2dAnimatedSprite sprite, int clipId){
 		sprite.Play(2);
 		SoundManager.sm.PlayExplosion_big2();
 	}

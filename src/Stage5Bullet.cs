@@ -5,7 +5,7 @@ public class Stage5Bullet : MonoBehaviour
 {
 	public Transform[] position;
 	
-	Bullet tt;
+	Bullet bullet;
 	public float bulletSpeed = 20f;
 	public int bulletType = 1;
 	private int demege;
@@ -48,11 +48,11 @@ public class Stage5Bullet : MonoBehaviour
 				yield return new WaitForSeconds(dealyTIme);
 				GameObject t = BulletManager.bm.bulletT(bulletName);
 				t.transform.position = position[count].position;
-				tt = t.GetComponent<Bullet>();
-				tt.Bullet_Damage = demege;
-				tt.BulletSetting = bulletType;
-				tt.SpeedSetting = bulletSpeed;
-				tt.TargetMove = player.position;
+				bullet = t.GetComponent<Bullet>();
+				bullet.Bullet_Damage = demege;
+				bullet.BulletSetting = bulletType;
+				bullet.SpeedSetting = bulletSpeed;
+				bullet.TargetMove = player.position;
 				count++;
 				if(count == position.Length)
 					count = 0;

@@ -59,7 +59,6 @@ public class BulletShoot : EnemyManager {
 			SoundManager.sm.audio.PlayOneShot(RedfireEnemy);
 		else
 			SoundManager.sm.PlayFireEnemy();
-		bu=null;
 		yield return null;
 	}
 	

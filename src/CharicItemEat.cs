@@ -58,7 +58,7 @@ public class CharicItemEat : MonoBehaviour {
 		// destroyed.
 		yield return new WaitForSeconds(2.5f);
 		
-		Destroy(temp.gameObject);
+		Destroy(temp);
 	}
 	
 	IEnumerator EatCoinitem() {
@@ -82,7 +82,7 @@ public class CharicItemEat : MonoBehaviour {
 		color.to.a = 0;
 		TPosition(temp);
 		yield return new WaitForSeconds(2.5f);
-		Destroy(temp.gameObject);
+		Destroy(temp);
 	}
 
 	IEnumerator EatLifeitem() {
@@ -106,7 +106,7 @@ public class CharicItemEat : MonoBehaviour {
 		color.to.a = 0;
 		TPosition(temp);
 		yield return new WaitForSeconds(2.5f);
-		Destroy(temp.gameObject);
+		Destroy(temp);
 	}
 
 	IEnumerator EatHeartitem() {
@@ -130,7 +130,7 @@ public class CharicItemEat : MonoBehaviour {
 		color.to.a = 0;
 		TPosition(temp);
 		yield return new WaitForSeconds(2.5f);
-		Destroy(temp.gameObject);
+		Destroy(temp);
 	}
 	
 	/// <summary>

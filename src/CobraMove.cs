@@ -155,10 +155,10 @@ public class CobraMove : EnemyManager {
 	/// </summary>
 	void SpriteChange()
 	{
-		x = dir.x >0.4 ?true:false; 
-		y = dir.y >0.4 ?true:false; 
-		tx = dir.x <-0.4 ? true:false;  
-		ty = dir.y <-0.4 ? true:false;  
+		x = dir.x >0.4;
+		y = dir.y >0.4;
+		tx = dir.x <-0.4;
+		ty = dir.y <-0.4;
 		
 		if(x==true && y ==true && tx ==false && ty ==false)
 		{ SpriteIdSetting(_45,180,0);}

@@ -20,7 +20,7 @@ public class CobraShoot : EnemyManager {
 	
 	void Start()
 	{
-		en = base.transform.parent.GetComponent<EnemyCobraHit>();
+		en = transform.parent.GetComponent<EnemyCobraHit>();
 	}
 	
 	public IEnumerator Shoot()
@@ -60,7 +60,6 @@ public class CobraShoot : EnemyManager {
 			SoundManager.sm.PlayFireEnemy();	
 		}
 		
-		bu = null;
 		yield return null;
 	}
 }

@@ -105,7 +105,6 @@ public class DragonDie : MonoBehaviour {
 	void Del(tk2dAnimatedSprite sprite, int clipId)
 	{
 		Destroy(sprite.gameObject);
-		return ;
 	}
 	
 	
@@ -180,7 +179,7 @@ public class DragonDie : MonoBehaviour {
 				body[a].renderer.enabled = !body[a].renderer.enabled;
 				yield return null;
 			}
-			if(body[body.Length -1].transform.renderer.enabled == true)
+			if(body[body.Length -1].renderer.enabled == true)
 				inblink++;
 			yield return new WaitForSeconds(0.1f);
 		}

@@ -487,7 +487,7 @@ public class FaceChange : MonoBehaviour {
 		hitSparking.active=true;
 			
 			hitani.Play();
-			hitani.animationCompleteDelegate =new tk2dAnimatedSprite.AnimationCompleteDelegate(HitDeleate);
+			hitani.animationCompleteDelegate = HitDeleate;
 			
 		SoundManager.sm.PlayPlayerHit();
 		// Energy change = (2*defence - 10) * (int)(damage*0.1). With defence 2 and damage 20, that

@@ -94,7 +94,7 @@ public class Kigrhks : MonoBehaviour {
                 tk.gameObject.active = true;
                 tk.Play();
                 // Hides the flash once its clip finishes.
-                tk.animationCompleteDelegate = new tk2dAnimatedSprite.AnimationCompleteDelegate(CompleteDelegate);
+                tk.animationCompleteDelegate = CompleteDelegate;
                 yield return new WaitForSeconds(0.1f);
             }
         }

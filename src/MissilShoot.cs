@@ -47,7 +47,6 @@ public class MissilShoot : MonoBehaviour {
         if(MissileType == 2)
         bl.isFollow = true;
 
-        bullet = null;
     }
 
 }

@@ -84,7 +84,7 @@ public class MissileManager : MonoBehaviour
                 {
                     // This clone starts active at the origin, while callers set its position.
                     GameObject bullet = (GameObject)Instantiate(missilebullet[i]);
-                    System.Array.Resize<GameObject>(ref missilebulletobject, missilebulletobject.Length + 1);
+                    System.Array.Resize(ref missilebulletobject, missilebulletobject.Length + 1);
                     missilebulletobject[missilebulletobject.Length - 1] = bullet;
                     bullet.name = missilebullet[i].name;
                     returnObject = bullet;

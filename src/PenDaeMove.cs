@@ -14,8 +14,8 @@ public class PenDaeMove : EnemyManager {
 	// Use this for initialization
 	void Start () {
         // Random.Range with ints excludes the max, so maxPen 5 picks formations 1 to 4, and stage
-        // 0 (maxPen 3) only ever picks pen2 or pen3.
-        if ((int)GameStageManager.gsm.sn == 0)
+        // 1 (maxPen 3) only ever picks pen2 or pen3.
+        if (GameStageManager.gsm.sn == GameStageManager.StageNumber.stage1)
         {
             maxPen = 3;
         }

@@ -146,10 +146,10 @@ public class Stage1Enemy : EnemyManager
     /// </summary>
     private void SpriteChange()
     {
-        x = dir.x > 0.4f ? true : false;
-        y = dir.y > 0.4f ? true : false;
-        tx = dir.x < -0.4f ? true : false;
-        ty = dir.y < -0.4f ? true : false;
+        x = dir.x > 0.4f;
+        y = dir.y > 0.4f;
+        tx = dir.x < -0.4f;
+        ty = dir.y < -0.4f;
         if(x&&y&&(!tx)&&(!ty))
         {
             SpriteIdSetting(_45, 180, 0);

@@ -81,7 +81,7 @@ public class Stage2MidBossBullet : MonoBehaviour {
 
 				// Reassigned every shot; the handler only hides the effect once its clip finishes.
 				bulletEffectTkAni.animationCompleteDelegate = delegate(tk2dAnimatedSprite sprite, int clipId) {
-                			((tk2dAnimatedSprite)sprite).gameObject.active = false;
+                			sprite.gameObject.active = false;
             		};
 		       	yield return new WaitForSeconds(shootDelayTime);
 			}

@@ -85,8 +85,8 @@ public class Stage2MidBossMove : MonoBehaviour {
 		bossSliderEnege = bossSlider.GetComponent<UISlider>();
 		// Slider shows remaining health as a fraction, e.g. 15 of 30 gives 0.5.
 		bossSliderEnege.sliderValue = Mathf.InverseLerp(0,
-                                            (float) bossEnege [FaceChange.fc.DragonAttack],
-                                            (float) bossD);
+                                            bossEnege [FaceChange.fc.DragonAttack],
+                                            bossD);
 	}
 	void Update () {
 		
@@ -116,7 +116,7 @@ public class Stage2MidBossMove : MonoBehaviour {
 
 		// Once more than 270 units from the camera the boss is put back in front of it, so it
 		// keeps looping past the player.
-		if (Vector3.Distance (Camera.main.camera.transform.position, transform.position) > 270) {
+		if (Vector3.Distance (Camera.main.transform.position, transform.position) > 270) {
 			
 			RePosition ();
 		}
@@ -196,8 +196,8 @@ public class Stage2MidBossMove : MonoBehaviour {
 		StartCoroutine(HitBoss());
 		if(BossStageNumber <= 5){
 			bossSliderEnege.sliderValue = Mathf.InverseLerp(0,
-	                                            (float) bossEnege [FaceChange.fc.DragonAttack],
-	                                            (float) bossD);
+	                                            bossEnege [FaceChange.fc.DragonAttack],
+	                                            bossD);
 		}
 	// Smoke starts once, when health drops below half of the starting value.
 	if(!bossParticle && bossEnege[FaceChange.fc.DragonAttack] * 0.5f > bossD){
@@ -240,7 +240,7 @@ public class Stage2MidBossMove : MonoBehaviour {
 		// Only stage 2 ends the stage here; the player's parent must have a ClearMethed receiver.
 		if(BossStageNumber == 2){
 			GameSceneManager.gsm._gamestate = GameSceneManager.GameState.clear;
-			(GameObject.FindWithTag("Player").transform.parent).SendMessage("ClearMethed");
+			GameObject.FindWithTag("Player").transform.parent.SendMessage("ClearMethed");
 		}
 		
 		Destroy(this.gameObject);

@@ -44,8 +44,8 @@ public class Stage3BossLastHit : MonoBehaviour {
 		bossSprite = sprite.GetComponent<UISprite>();
 		bossSliderEnege = bossSlider.GetComponent<UISlider>();
 		bossSliderEnege.sliderValue = Mathf.InverseLerp(0,
-                                            (float) bossEnege [FaceChange.fc.DragonAttack],
-                                            (float) bossD);
+                                            bossEnege [FaceChange.fc.DragonAttack],
+                                            bossD);
 	}
 	
 	void Update () {
@@ -85,8 +85,8 @@ public class Stage3BossLastHit : MonoBehaviour {
 			
 			// Updated on every hit regardless of stage number, unlike the icon.
 			bossSliderEnege.sliderValue = Mathf.InverseLerp(0,
-	                                            (float) bossEnege [FaceChange.fc.DragonAttack],
-	                                            (float) bossD);
+	                                            bossEnege [FaceChange.fc.DragonAttack],
+	                                            bossD);
 		
 			
 	// Smoke at a fixed 70 health rather than half of the starting value.
@@ -140,7 +140,7 @@ public class Stage3BossLastHit : MonoBehaviour {
 		}
 		// Setting clear state and calling ClearMethed on the player's parent ends the stage.
 		GameSceneManager.gsm._gamestate = GameSceneManager.GameState.clear;
-		(GameObject.FindWithTag("Player").transform.parent).SendMessage("ClearMethed");
+		GameObject.FindWithTag("Player").transform.parent.SendMessage("ClearMethed");
 		Destroy (this.gameObject);
 	}
 	

@@ -37,8 +37,7 @@ public class Stage3BossMove : MonoBehaviour {
 
 		player = GameObject.FindWithTag("Player").gameObject;
 
-		Vector3 p = Vector3.zero;
-		p = Camera.main.transform.position;
+		Vector3 p = Camera.main.transform.position;
 		p.z = 0f;
 		p.y = -100f;
 		transform.position = p;

@@ -69,7 +69,7 @@ public class Stage4MidBossMove : MonoBehaviour {
 	
 	private void GameObjectAtiveOnOff(GameObject[] tempObject,bool _ison){
 		for(int i = 0; i <tempObject.Length; i++){
-			tempObject[i].gameObject.active = _ison;
+			tempObject[i].active = _ison;
 		}
 	}
 	

@@ -50,7 +50,6 @@ public class UFOBulletShoot : EnemyManager {
             }
             else
             SoundManager.sm.PlayFireEnemy();
-            bu = null;
         yield return null;
     }
 }

@@ -46,7 +46,5 @@ public class UfoShoot : EnemyManager
 		if(bulletType == 1){
 			bl.TargetMove = player.position;
 		}
-		
-		bulletgameObj = null;
 	}
 }
